@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+[Serializable]
+public class checkAll : MonoBehaviour
+{
+	public GameObject countdown;
+
+	public ParticleSystem partCoin;
+
+	public virtual void Start()
+	{
+		countdown = (GameObject) GameObject.Find("CountDown");
+		countdown.SetActive(false);
+		var trovato = false;
+		var livelloSelezionato = (int) PlayerPrefs.GetInt("livelloSelezionato");
+		GameObject[] allObjects = (GameObject[]) Resources.FindObjectsOfTypeAll(typeof(GameObject));
+		foreach (GameObject ua in allObjects)
+		{
+			if (ua.name == RuntimeServices.op_Addition(string.Empty, livelloSelezionato))
+			{
+				ua.SetActive(true);
+				trovato = true;
+			}
+		}
+		if (!trovato)
+		{
+			SceneManager.LoadScene("Livelli");
+		}
+		Debug.Log(RuntimeServices.op_Addition("test ", PlayerPrefs.GetString("testaSelezionata")));
+		cambiaTestaPig(PlayerPrefs.GetString("testaSelezionata") as object);
+		if (string.IsNullOrEmpty(PlayerPrefs.GetString("testaSelezionata")))
+		{
+			cambiaTestaPig("Bob" as object);
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void verificaNumeroNemici()
+	{
+		if (GameObject.FindGameObjectsWithTag("Distruggibile").Length < 1)
+		{
+			StartCoroutine_Auto(verificaTermine());
+		}
+	}
+
+	public virtual IEnumerator verificaTermine()
+	{
+		CancelInvoke("verificaNumeroNemici");
+		countdown.SetActive(true);
+		yield return new WaitForSeconds((float) 10);
+		StartCoroutine_Auto(vittoria());
+	}
+
+	public virtual void restart()
+	{
+		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+	}
+
+	public virtual IEnumerator vittoria()
+	{
+		var numeroLivello = (int) PlayerPrefs.GetInt("livelloSelezionato");
+		numeroLivello++;
+		var livelloMaxRaggiunto = (int) PlayerPrefs.GetInt("livelloMaxRaggiunto");
+		if (livelloMaxRaggiunto < numeroLivello)
+		{
+			PlayerPrefs.SetInt("livelloMaxRaggiunto", numeroLivello);
+			PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + 5);
+			partCoin.Play();
+		}
+		PlayerPrefs.SetInt("livelloSelezionato", numeroLivello);
+		yield return new WaitForSeconds((float) 2);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+	}
+
+	public virtual void cambiaTestaPig(object testa)
+	{
+		Debug.Log(RuntimeServices.op_Addition("CAMBIO TESTA IN ", testa));
+		var isPorker = false;
+		if (RuntimeServices.EqualityOperator(testa, "Porker"))
+		{
+			isPorker = true;
+		}
+		GameObject[] corpoOggetti = GameObject.FindGameObjectsWithTag("Player");
+		GameObject teste = (GameObject) UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("teste/", testa), typeof(GameObject)));
+		MeshFilter prendiMeshTesta = (MeshFilter) teste.GetComponentInChildren(typeof(MeshFilter));
+		MeshRenderer prenditextTesta = (MeshRenderer) teste.GetComponentInChildren(typeof(MeshRenderer));
+		foreach (GameObject ua in corpoOggetti)
+		{
+			if (!ua.name.Contains("-O"))
+			{
+				MeshFilter corpoMesh = (MeshFilter) ua.GetComponentInChildren(typeof(MeshFilter));
+				MeshRenderer corpoRender = (MeshRenderer) ua.GetComponentInChildren(typeof(MeshRenderer));
+				corpoMesh.sharedMesh = prendiMeshTesta.sharedMesh;
+				corpoRender.material = prenditextTesta.material;
+			}
+		}
+		UnityEngine.Object.Destroy(teste);
+		if (isPorker)
+		{
+			GameObject[] piattaforme = GameObject.FindGameObjectsWithTag("Piattaforma Fissa");
+			GameObject porkPiatto = (GameObject) Resources.Load(RuntimeServices.op_Addition("piattaforme/", testa), typeof(GameObject));
+			if ((bool) ((UnityEngine.Object) porkPiatto))
+			{
+				GameObject nmioPorker = (GameObject) UnityEngine.Object.Instantiate(porkPiatto);
+				Debug.Log(RuntimeServices.op_Addition(nmioPorker, string.Empty));
+				MeshFilter meshPiaPiede = (MeshFilter) teste.GetComponentInChildren(typeof(MeshFilter));
+				MeshRenderer rendPiaPiede = (MeshRenderer) teste.GetComponentInChildren(typeof(MeshRenderer));
+				foreach (GameObject ua in piattaforme)
+				{
+					MeshFilter meshPia = (MeshFilter) ua.GetComponentInChildren(typeof(MeshFilter));
+					MeshRenderer rendPia = (MeshRenderer) ua.GetComponentInChildren(typeof(MeshRenderer));
+					Debug.Log(RuntimeServices.op_Addition("Un maialino ", meshPia.sharedMesh));
+				}
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+		InvokeRepeating("verificaNumeroNemici", (float) 2, (float) 1);
+	}
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityEngine.Events;
+
+[Serializable]
+public class inverter : MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (Input.GetMouseButtonDown(((int) 0)))
+		{
+			Ray mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit = default(RaycastHit);
+			if (Physics.Raycast(mouseRay, out hit))
+			{
+				if ("Inverter" == ((Component) hit.collider).tag)
+				{
+					GameObject nonInvertire = (GameObject) ((Component) ((Component) hit.collider).gameObject.transform.parent).gameObject;
+					GameObject invertire = (GameObject) ((Component) nonInvertire.transform.parent).gameObject;
+					StartCoroutine_Auto(ruota(invertire));
+				}
+			}
+		}
+	}
+
+	public virtual IEnumerator ruota(GameObject OggettoDaInvertire)
+	{
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object) OggettoDaInvertire.transform.rotation.eulerAngles.y, " -> "), ((UnityEngine.Object) OggettoDaInvertire).name));
+		if (OggettoDaInvertire.transform.rotation.eulerAngles.y <= 0)
+		{
+			yield return new WaitForSeconds(((float) 0.20f));
+			var angle = (int) 180;
+			Quaternion q = OggettoDaInvertire.transform.rotation;
+			Vector3 e = q.eulerAngles;
+			var resetta = e.y = angle;
+			q.eulerAngles = e;
+			OggettoDaInvertire.transform.rotation = q;
+		}
+		else
+		{
+			yield return new WaitForSeconds(((float) 0.20f));
+			var reset = (int) 0;
+			Quaternion q = OggettoDaInvertire.transform.rotation;
+			Vector3 e = q.eulerAngles;
+			var resetta = e.y = reset;
+			q.eulerAngles = e;
+			OggettoDaInvertire.transform.rotation = q;
+		}
+		yield return new WaitForSeconds(((float) 0.80f));
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityEngine.Events;
+using PicaVoxel;
+
+[Serializable]
+public class nemico : MonoBehaviour
+{
+	public bool efxShake;
+	public bool superScheletro;
+	public AudioSource suono;
+
+	public virtual void Start()
+	{
+		suono = (AudioSource) ((Component) Camera.main).GetComponent<AudioSource>();
+	}
+
+	public virtual void Update()
+	{
+		if (Input.GetMouseButtonDown(((int) 1)))
+		{
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit = default(RaycastHit);
+			if (Physics.Raycast(ray, out hit))
+			{
+				if ("Distruggibile" == ((Component) hit.collider).tag)
+				{
+					if (!((Component) hit.collider).gameObject.GetComponent<nemico>().superScheletro)
+					{
+						StartCoroutine_Auto(distruggi(((Component) hit.collider).gameObject as object));
+					}
+					else
+					{
+						BasicAnimator animaScheletro = (BasicAnimator) ((Component) hit.collider).gameObject.GetComponent("PicaVoxel.BasicAnimator");
+						animaScheletro.Play();
+					}
+				}
+			}
+		}
+		if (Input.GetMouseButtonDown(((int) 0)))
+		{
+			Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit2 = default(RaycastHit);
+			if (Physics.Raycast(ray2, out hit2))
+			{
+				if ("Distruggibile" == ((Component) hit2.collider).tag)
+				{
+					if (!((Component) hit2.collider).gameObject.GetComponent<nemico>().superScheletro)
+					{
+						StartCoroutine_Auto(distruggi(((Component) hit2.collider).gameObject as object));
+					}
+					else
+					{
+						BasicAnimator animaScheletro = (BasicAnimator) ((Component) hit2.collider).gameObject.GetComponent("PicaVoxel.BasicAnimator");
+						animaScheletro.Play();
+					}
+				}
+			}
+		}
+	}
+
+	public virtual IEnumerator distruggi(object oggetto)
+	{
+		object daScalare = oggetto;
+		if (!(daScalare is GameObject))
+		{
+			daScalare = (GameObject) RuntimeServices.Coerce(daScalare, typeof(GameObject));
+		}
+		iTween.ScaleTo(((GameObject) daScalare), new Vector3((float) 0, (float) 0, (float) 0), ((float) 0.30f));
+		if (efxShake)
+		{
+			object daScuotere = oggetto;
+			if (!(daScuotere is GameObject))
+			{
+				daScuotere = (GameObject) RuntimeServices.Coerce(daScuotere, typeof(GameObject));
+			}
+			iTween.ShakeScale(((GameObject) daScuotere), new Vector3((float) 0.10f, (float) 0.10f, (float) 0.10f), ((float) 0.70f));
+		}
+		suono.Play();
+		yield return new WaitForSeconds(((float) 0.80f));
+		object daDistruggere = oggetto;
+		if (!(daDistruggere is UnityEngine.Object))
+		{
+			daDistruggere = (UnityEngine.Object) RuntimeServices.Coerce(daDistruggere, typeof(UnityEngine.Object));
+		}
+		UnityEngine.Object.Destroy(((UnityEngine.Object) daDistruggere));
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if ("Morte" == ((Component) other).gameObject.tag)
+		{
+			StartCoroutine_Auto(distruggi(((Component) this).gameObject as object));
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
