@@ -34,10 +34,13 @@ public class checkAll : MonoBehaviour
 			SceneManager.LoadScene("Livelli");
 		}
 		Debug.Log(RuntimeServices.op_Addition("test ", PlayerPrefs.GetString("testaSelezionata")));
-		cambiaTestaPig(PlayerPrefs.GetString("testaSelezionata") as object);
 		if (string.IsNullOrEmpty(PlayerPrefs.GetString("testaSelezionata")))
 		{
 			cambiaTestaPig("Bob" as object);
+		}
+		else
+		{
+			cambiaTestaPig(PlayerPrefs.GetString("testaSelezionata") as object);
 		}
 	}
 
