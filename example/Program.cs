@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	public const float Step = 0.02f;
+	const float Step = 0.02f;
 
 	public static void Main()
 	{
