@@ -21,11 +21,11 @@ public class checkAll : MonoBehaviour
 		var trovato = false;
 		var livelloSelezionato = (int) PlayerPrefs.GetInt("livelloSelezionato");
 		GameObject[] allObjects = (GameObject[]) Resources.FindObjectsOfTypeAll(typeof(GameObject));
-		foreach (GameObject ua in allObjects)
+		foreach (GameObject oggetto in allObjects)
 		{
-			if (ua.name == RuntimeServices.op_Addition(string.Empty, livelloSelezionato))
+			if (oggetto.name == RuntimeServices.op_Addition(string.Empty, livelloSelezionato))
 			{
-				ua.SetActive(true);
+				oggetto.SetActive(true);
 				trovato = true;
 			}
 		}
@@ -96,15 +96,15 @@ public class checkAll : MonoBehaviour
 		GameObject[] corpoOggetti = GameObject.FindGameObjectsWithTag("Player");
 		GameObject teste = (GameObject) UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("teste/", testa), typeof(GameObject)));
 		MeshFilter prendiMeshTesta = (MeshFilter) teste.GetComponentInChildren(typeof(MeshFilter));
-		MeshRenderer prenditextTesta = (MeshRenderer) teste.GetComponentInChildren(typeof(MeshRenderer));
-		foreach (GameObject ua in corpoOggetti)
+		MeshRenderer prendiRenderTesta = (MeshRenderer) teste.GetComponentInChildren(typeof(MeshRenderer));
+		foreach (GameObject corpo in corpoOggetti)
 		{
-			if (!ua.name.Contains("-O"))
+			if (!corpo.name.Contains("-O"))
 			{
-				MeshFilter corpoMesh = (MeshFilter) ua.GetComponentInChildren(typeof(MeshFilter));
-				MeshRenderer corpoRender = (MeshRenderer) ua.GetComponentInChildren(typeof(MeshRenderer));
+				MeshFilter corpoMesh = (MeshFilter) corpo.GetComponentInChildren(typeof(MeshFilter));
+				MeshRenderer corpoRender = (MeshRenderer) corpo.GetComponentInChildren(typeof(MeshRenderer));
 				corpoMesh.sharedMesh = prendiMeshTesta.sharedMesh;
-				corpoRender.material = prenditextTesta.material;
+				corpoRender.material = prendiRenderTesta.material;
 			}
 		}
 		UnityEngine.Object.Destroy(teste);
@@ -114,14 +114,14 @@ public class checkAll : MonoBehaviour
 			GameObject porkPiatto = (GameObject) Resources.Load(RuntimeServices.op_Addition("piattaforme/", testa), typeof(GameObject));
 			if ((bool) ((UnityEngine.Object) porkPiatto))
 			{
-				GameObject nmioPorker = (GameObject) UnityEngine.Object.Instantiate(porkPiatto);
-				Debug.Log(RuntimeServices.op_Addition(nmioPorker, string.Empty));
+				GameObject nuovoPiatto = (GameObject) UnityEngine.Object.Instantiate(porkPiatto);
+				Debug.Log(RuntimeServices.op_Addition(nuovoPiatto, string.Empty));
 				MeshFilter meshPiaPiede = (MeshFilter) teste.GetComponentInChildren(typeof(MeshFilter));
 				MeshRenderer rendPiaPiede = (MeshRenderer) teste.GetComponentInChildren(typeof(MeshRenderer));
-				foreach (GameObject ua in piattaforme)
+				foreach (GameObject piattaformaFissa in piattaforme)
 				{
-					MeshFilter meshPia = (MeshFilter) ua.GetComponentInChildren(typeof(MeshFilter));
-					MeshRenderer rendPia = (MeshRenderer) ua.GetComponentInChildren(typeof(MeshRenderer));
+					MeshFilter meshPia = (MeshFilter) piattaformaFissa.GetComponentInChildren(typeof(MeshFilter));
+					MeshRenderer rendPia = (MeshRenderer) piattaformaFissa.GetComponentInChildren(typeof(MeshRenderer));
 					Debug.Log(RuntimeServices.op_Addition("Un maialino ", meshPia.sharedMesh));
 				}
 			}

@@ -31,7 +31,7 @@ public class piattaforma : MonoBehaviour
 	public virtual void Update()
 	{
 		bool reset = true;
-		var scema = (float) (velocitaMovimento * Time.deltaTime);
+		var passo = (float) (velocitaMovimento * Time.deltaTime);
 		if (cadendo)
 		{
 			return;
@@ -45,7 +45,7 @@ public class piattaforma : MonoBehaviour
 		}
 		if (!loop)
 		{
-			ao.transform.position = Vector3.MoveTowards(ao.transform.position, targetz.transform.position, scema);
+			ao.transform.position = Vector3.MoveTowards(ao.transform.position, targetz.transform.position, passo);
 			return;
 		}
 		if (V3Equal(ao.transform.position, targetz.transform.position))
@@ -56,7 +56,7 @@ public class piattaforma : MonoBehaviour
 		{
 			vaiVerso = targetz.transform.position;
 		}
-		ao.transform.position = Vector3.MoveTowards(ao.transform.position, vaiVerso, scema);
+		ao.transform.position = Vector3.MoveTowards(ao.transform.position, vaiVerso, passo);
 	}
 
 	public virtual bool V3Equal(Vector3 a, Vector3 b)

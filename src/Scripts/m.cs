@@ -32,8 +32,8 @@ public class m : MonoBehaviour
 	{
 		coin = PlayerPrefs.GetInt("coin");
 		TestoNome.text = base.name;
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("teste/", base.name), typeof(GameObject)));
-		MeshFilter componentInChildren = (MeshFilter)gameObject.GetComponentInChildren(typeof(MeshFilter));
+		GameObject testa = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(RuntimeServices.op_Addition("teste/", base.name), typeof(GameObject)));
+		MeshFilter componentInChildren = (MeshFilter)testa.GetComponentInChildren(typeof(MeshFilter));
 		((MeshFilter)Pupo.GetComponentInChildren(typeof(MeshFilter))).sharedMesh = componentInChildren.sharedMesh;
 
 		if(PlayerPrefs.GetString("testeSbloccate") == string.Empty)
@@ -50,7 +50,7 @@ public class m : MonoBehaviour
 
 			sbloccata = true;
 
-			MeshRenderer ptest = (MeshRenderer)gameObject.GetComponentInChildren(typeof(MeshRenderer));
+			MeshRenderer ptest = (MeshRenderer)testa.GetComponentInChildren(typeof(MeshRenderer));
 			MeshRenderer componentInChildren3 = (MeshRenderer)Pupo.GetComponentInChildren(typeof(MeshRenderer));
 			componentInChildren3.material = ptest.material;
 			UnityEngine.Object.Destroy(Costo);
@@ -58,7 +58,7 @@ public class m : MonoBehaviour
 		else
 			Debug.Log(RuntimeServices.op_Addition (base.name, " NON :( SBLOCCATA!"));
 
-		UnityEngine.Object.Destroy(gameObject);
+		UnityEngine.Object.Destroy(testa);
 	}
 
 	public virtual void selezionaTesta()
