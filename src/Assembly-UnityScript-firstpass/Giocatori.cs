@@ -18,7 +18,7 @@ public class Giocatori : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ("Morte" == ((Component) other).gameObject.tag)
+		if ("Morte" == other.gameObject.tag)
 		{
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 		}

@@ -12,14 +12,14 @@ public class MusicSingleton : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if (((UnityEngine.Object) instance) != ((UnityEngine.Object) null) && ((UnityEngine.Object) instance) != ((UnityEngine.Object) this))
+		if (instance != null && instance != this)
 		{
-			UnityEngine.Object.Destroy(((Component) this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		else
 		{
 			instance = this;
-			UnityEngine.Object.DontDestroyOnLoad(((Component) this).gameObject);
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		}
 	}
 

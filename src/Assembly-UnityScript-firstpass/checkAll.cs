@@ -16,10 +16,10 @@ public class checkAll : MonoBehaviour
 
 	public virtual void Start()
 	{
-		countdown = (GameObject) GameObject.Find("CountDown");
+		countdown = GameObject.Find("CountDown");
 		countdown.SetActive(false);
 		var trovato = false;
-		var livelloSelezionato = (int) PlayerPrefs.GetInt("livelloSelezionato");
+		var livelloSelezionato = PlayerPrefs.GetInt("livelloSelezionato");
 		GameObject[] allObjects = (GameObject[]) Resources.FindObjectsOfTypeAll(typeof(GameObject));
 		foreach (GameObject oggetto in allObjects)
 		{
@@ -36,11 +36,11 @@ public class checkAll : MonoBehaviour
 		Debug.Log(RuntimeServices.op_Addition("test ", PlayerPrefs.GetString("testaSelezionata")));
 		if (string.IsNullOrEmpty(PlayerPrefs.GetString("testaSelezionata")))
 		{
-			cambiaTestaPig("Bob" as object);
+			cambiaTestaPig("Bob");
 		}
 		else
 		{
-			cambiaTestaPig(PlayerPrefs.GetString("testaSelezionata") as object);
+			cambiaTestaPig(PlayerPrefs.GetString("testaSelezionata"));
 		}
 	}
 
@@ -60,7 +60,7 @@ public class checkAll : MonoBehaviour
 	{
 		CancelInvoke("verificaNumeroNemici");
 		countdown.SetActive(true);
-		yield return new WaitForSeconds((float) 10);
+		yield return new WaitForSeconds(10);
 		StartCoroutine_Auto(vittoria());
 	}
 
@@ -71,9 +71,9 @@ public class checkAll : MonoBehaviour
 
 	public virtual IEnumerator vittoria()
 	{
-		var numeroLivello = (int) PlayerPrefs.GetInt("livelloSelezionato");
+		var numeroLivello = PlayerPrefs.GetInt("livelloSelezionato");
 		numeroLivello++;
-		var livelloMaxRaggiunto = (int) PlayerPrefs.GetInt("livelloMaxRaggiunto");
+		var livelloMaxRaggiunto = PlayerPrefs.GetInt("livelloMaxRaggiunto");
 		if (livelloMaxRaggiunto < numeroLivello)
 		{
 			PlayerPrefs.SetInt("livelloMaxRaggiunto", numeroLivello);
@@ -81,7 +81,7 @@ public class checkAll : MonoBehaviour
 			partCoin.Play();
 		}
 		PlayerPrefs.SetInt("livelloSelezionato", numeroLivello);
-		yield return new WaitForSeconds((float) 2);
+		yield return new WaitForSeconds(2);
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 
@@ -112,7 +112,7 @@ public class checkAll : MonoBehaviour
 		{
 			GameObject[] piattaforme = GameObject.FindGameObjectsWithTag("Piattaforma Fissa");
 			GameObject porkPiatto = (GameObject) Resources.Load(RuntimeServices.op_Addition("piattaforme/", testa), typeof(GameObject));
-			if ((bool) ((UnityEngine.Object) porkPiatto))
+			if (porkPiatto)
 			{
 				GameObject nuovoPiatto = (GameObject) UnityEngine.Object.Instantiate(porkPiatto);
 				Debug.Log(RuntimeServices.op_Addition(nuovoPiatto, string.Empty));
@@ -130,6 +130,6 @@ public class checkAll : MonoBehaviour
 
 	public virtual void Main()
 	{
-		InvokeRepeating("verificaNumeroNemici", (float) 2, (float) 1);
+		InvokeRepeating("verificaNumeroNemici", 2, 1);
 	}
 }

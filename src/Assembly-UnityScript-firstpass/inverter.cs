@@ -14,16 +14,16 @@ public class inverter : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (Input.GetMouseButtonDown(((int) 0)))
+		if (Input.GetMouseButtonDown(0))
 		{
 			Ray mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit = default(RaycastHit);
 			if (Physics.Raycast(mouseRay, out hit))
 			{
-				if ("Inverter" == ((Component) hit.collider).tag)
+				if ("Inverter" == hit.collider.tag)
 				{
-					GameObject nonInvertire = (GameObject) ((Component) ((Component) hit.collider).gameObject.transform.parent).gameObject;
-					GameObject invertire = (GameObject) ((Component) nonInvertire.transform.parent).gameObject;
+					GameObject nonInvertire = hit.collider.gameObject.transform.parent.gameObject;
+					GameObject invertire = nonInvertire.transform.parent.gameObject;
 					StartCoroutine_Auto(ruota(invertire));
 				}
 			}
@@ -32,10 +32,10 @@ public class inverter : MonoBehaviour
 
 	public virtual IEnumerator ruota(GameObject OggettoDaInvertire)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object) OggettoDaInvertire.transform.rotation.eulerAngles.y, " -> "), ((UnityEngine.Object) OggettoDaInvertire).name));
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(OggettoDaInvertire.transform.rotation.eulerAngles.y, " -> "), OggettoDaInvertire.name));
 		if (OggettoDaInvertire.transform.rotation.eulerAngles.y <= 0)
 		{
-			yield return new WaitForSeconds(((float) 0.20f));
+			yield return new WaitForSeconds(0.20f);
 			var angle = (int) 180;
 			Quaternion q = OggettoDaInvertire.transform.rotation;
 			Vector3 e = q.eulerAngles;
@@ -45,7 +45,7 @@ public class inverter : MonoBehaviour
 		}
 		else
 		{
-			yield return new WaitForSeconds(((float) 0.20f));
+			yield return new WaitForSeconds(0.20f);
 			var reset = (int) 0;
 			Quaternion q = OggettoDaInvertire.transform.rotation;
 			Vector3 e = q.eulerAngles;
@@ -53,7 +53,7 @@ public class inverter : MonoBehaviour
 			q.eulerAngles = e;
 			OggettoDaInvertire.transform.rotation = q;
 		}
-		yield return new WaitForSeconds(((float) 0.80f));
+		yield return new WaitForSeconds(0.80f);
 	}
 
 	public virtual void Main()

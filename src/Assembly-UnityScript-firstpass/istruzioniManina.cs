@@ -17,10 +17,10 @@ public class istruzioniManina : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		yield return new WaitForSeconds((float) durata);
-		Vector3 pos = ((Component) this).transform.position;
+		yield return new WaitForSeconds(durata);
+		Vector3 pos = transform.position;
 		pos.y = -1000000;
-		((Component) this).transform.position = pos;
+		transform.position = pos;
 	}
 
 	public virtual void Main()

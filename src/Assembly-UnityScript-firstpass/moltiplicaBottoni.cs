@@ -21,13 +21,13 @@ public class moltiplicaBottoni : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var righe = (int) Mathf.CeilToInt((float) ((livelliTotali - 1) / 5));
-		var altezza = ((int) 133) * (righe + 1);
-		doveInserirlo.GetComponent<RectTransform>().sizeDelta = new Vector2(((float) 730), ((float) altezza));
-		var x = (float) bottonePrimario.transform.position.x;
+		var righe = Mathf.CeilToInt((livelliTotali - 1) / 5);
+		var altezza = 133 * (righe + 1);
+		doveInserirlo.GetComponent<RectTransform>().sizeDelta = new Vector2(730, altezza);
+		var x = bottonePrimario.transform.position.x;
 		var x2 = x;
-		var y = (float) bottonePrimario.transform.position.y;
-		var z = (float) bottonePrimario.transform.position.z;
+		var y = bottonePrimario.transform.position.y;
+		var z = bottonePrimario.transform.position.z;
 		livelloMax = PlayerPrefs.GetInt("livelloMaxRaggiunto");
 		if (livelloMax < 1)
 		{
@@ -44,11 +44,11 @@ public class moltiplicaBottoni : MonoBehaviour
 				x = x2;
 				y -= 30;
 			}
-			z = (float) bottonePrimario.transform.position.z;
-			GameObject go = (GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) bottonePrimario, new Vector3((float) x, (float) y, (float) z), Quaternion.identity);
+			z = bottonePrimario.transform.position.z;
+			GameObject go = (GameObject) UnityEngine.Object.Instantiate(bottonePrimario, new Vector3(x, y, z), Quaternion.identity);
 			go.GetComponentInChildren<Text>().text = RuntimeServices.op_Addition(string.Empty, i);
 			go.transform.SetParent(doveInserirlo.transform, false);
-			go.transform.position = new Vector3((float) x, (float) y, (float) z);
+			go.transform.position = new Vector3(x, y, z);
 			if (i > livelloMax)
 			{
 				go.GetComponent<Button>().interactable = false;

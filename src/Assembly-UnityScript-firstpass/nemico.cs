@@ -30,7 +30,7 @@ public class nemico : MonoBehaviour
 				{
 					if (!((Component) hit.collider).gameObject.GetComponent<nemico>().superScheletro)
 					{
-						StartCoroutine_Auto(distruggi(((Component) hit.collider).gameObject as object));
+						StartCoroutine_Auto(distruggi(hit.collider.gameObject));
 					}
 					else
 					{
@@ -50,7 +50,7 @@ public class nemico : MonoBehaviour
 				{
 					if (!((Component) hit2.collider).gameObject.GetComponent<nemico>().superScheletro)
 					{
-						StartCoroutine_Auto(distruggi(((Component) hit2.collider).gameObject as object));
+						StartCoroutine_Auto(distruggi(hit2.collider.gameObject));
 					}
 					else
 					{
@@ -91,9 +91,9 @@ public class nemico : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ("Morte" == ((Component) other).gameObject.tag)
+		if ("Morte" == other.gameObject.tag)
 		{
-			StartCoroutine_Auto(distruggi(((Component) this).gameObject as object));
+			StartCoroutine_Auto(distruggi(gameObject));
 		}
 	}
 

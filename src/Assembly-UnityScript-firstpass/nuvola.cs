@@ -22,7 +22,7 @@ public class nuvola : MonoBehaviour
 		pos = ((Component) this).transform.position;
 		direzioneY = 1;
 		y = UnityEngine.Random.Range(-15, 30);
-		var newZ = (float) (((Component) this).transform.position.z + UnityEngine.Random.Range(0, 300));
+		var newZ = ((Component) this).transform.position.z + UnityEngine.Random.Range(0, 300);
 		Vector3 posizione = ((Component) this).transform.position;
 		var yes = posizione.z = newZ;
 		((Component) this).transform.position = posizione;

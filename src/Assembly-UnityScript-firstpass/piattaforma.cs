@@ -31,7 +31,7 @@ public class piattaforma : MonoBehaviour
 	public virtual void Update()
 	{
 		bool reset = true;
-		var passo = (float) (velocitaMovimento * Time.deltaTime);
+		var passo = velocitaMovimento * Time.deltaTime;
 		if (cadendo)
 		{
 			return;
