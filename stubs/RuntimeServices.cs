@@ -15,8 +15,6 @@ namespace Boo.Lang.Runtime
 
 		public static bool EqualityOperator(object a, object b) => Equals(a, b);
 
-		public static object Coerce(object value, Type type) => type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type);
-
 		public static float UnboxSingle(object value) => Convert.ToSingle(value);
 
 		public static bool op_Member(string item, string[] array) => Array.IndexOf(array, item) >= 0;

@@ -116,12 +116,9 @@ public class checkAll : MonoBehaviour
 			{
 				GameObject nuovoPiatto = (GameObject) UnityEngine.Object.Instantiate(porkPiatto);
 				Debug.Log(RuntimeServices.op_Addition(nuovoPiatto, string.Empty));
-				MeshFilter meshPiaPiede = (MeshFilter) teste.GetComponentInChildren(typeof(MeshFilter));
-				MeshRenderer rendPiaPiede = (MeshRenderer) teste.GetComponentInChildren(typeof(MeshRenderer));
 				foreach (GameObject piattaformaFissa in piattaforme)
 				{
 					MeshFilter meshPia = (MeshFilter) piattaformaFissa.GetComponentInChildren(typeof(MeshFilter));
-					MeshRenderer rendPia = (MeshRenderer) piattaformaFissa.GetComponentInChildren(typeof(MeshRenderer));
 					Debug.Log(RuntimeServices.op_Addition("Un maialino ", meshPia.sharedMesh));
 				}
 			}

@@ -36,20 +36,18 @@ public class inverter : MonoBehaviour
 		if (OggettoDaInvertire.transform.rotation.eulerAngles.y <= 0)
 		{
 			yield return new WaitForSeconds(0.20f);
-			var angle = (int) 180;
 			Quaternion q = OggettoDaInvertire.transform.rotation;
 			Vector3 e = q.eulerAngles;
-			var resetta = e.y = angle;
+			e.y = 180;
 			q.eulerAngles = e;
 			OggettoDaInvertire.transform.rotation = q;
 		}
 		else
 		{
 			yield return new WaitForSeconds(0.20f);
-			var reset = (int) 0;
 			Quaternion q = OggettoDaInvertire.transform.rotation;
 			Vector3 e = q.eulerAngles;
-			var resetta = e.y = reset;
+			e.y = 0;
 			q.eulerAngles = e;
 			OggettoDaInvertire.transform.rotation = q;
 		}

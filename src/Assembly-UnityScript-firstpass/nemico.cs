@@ -64,29 +64,14 @@ public class nemico : MonoBehaviour
 
 	public virtual IEnumerator distruggi(object oggetto)
 	{
-		object daScalare = oggetto;
-		if (!(daScalare is GameObject))
-		{
-			daScalare = (GameObject) RuntimeServices.Coerce(daScalare, typeof(GameObject));
-		}
-		iTween.ScaleTo(((GameObject) daScalare), new Vector3((float) 0, (float) 0, (float) 0), ((float) 0.30f));
+		iTween.ScaleTo((GameObject) oggetto, new Vector3(0, 0, 0), 0.30f);
 		if (efxShake)
 		{
-			object daScuotere = oggetto;
-			if (!(daScuotere is GameObject))
-			{
-				daScuotere = (GameObject) RuntimeServices.Coerce(daScuotere, typeof(GameObject));
-			}
-			iTween.ShakeScale(((GameObject) daScuotere), new Vector3((float) 0.10f, (float) 0.10f, (float) 0.10f), ((float) 0.70f));
+			iTween.ShakeScale((GameObject) oggetto, new Vector3(0.10f, 0.10f, 0.10f), 0.70f);
 		}
 		suono.Play();
-		yield return new WaitForSeconds(((float) 0.80f));
-		object daDistruggere = oggetto;
-		if (!(daDistruggere is UnityEngine.Object))
-		{
-			daDistruggere = (UnityEngine.Object) RuntimeServices.Coerce(daDistruggere, typeof(UnityEngine.Object));
-		}
-		UnityEngine.Object.Destroy(((UnityEngine.Object) daDistruggere));
+		yield return new WaitForSeconds(0.80f);
+		UnityEngine.Object.Destroy((UnityEngine.Object) oggetto);
 	}
 
 	public virtual void OnTriggerEnter(Collider other)

@@ -24,7 +24,7 @@ public class nuvola : MonoBehaviour
 		y = UnityEngine.Random.Range(-15, 30);
 		var newZ = ((Component) this).transform.position.z + UnityEngine.Random.Range(0, 300);
 		Vector3 posizione = ((Component) this).transform.position;
-		var yes = posizione.z = newZ;
+		posizione.z = newZ;
 		((Component) this).transform.position = posizione;
 	}
 

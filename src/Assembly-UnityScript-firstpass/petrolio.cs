@@ -20,9 +20,8 @@ public class petrolio : MonoBehaviour
 		if (((UnityEngine.Object) ((Component) other).GetComponent<Rigidbody>()))
 		{
 			((Component) other).GetComponent<Rigidbody>().useGravity = false;
-			var reset = (int) 0;
 			Vector3 e = ((Component) other).GetComponent<Rigidbody>().velocity;
-			var resetta = e.y = reset;
+			e.y = 0;
 			((Component) other).GetComponent<Rigidbody>().velocity = e;
 		}
 	}
@@ -31,9 +30,8 @@ public class petrolio : MonoBehaviour
 	{
 		if (((UnityEngine.Object) other.attachedRigidbody))
 		{
-			var yz = (float) ((Component) other).transform.position.y - 0.040f;
 			Vector3 vector = ((Component) other).transform.position;
-			var yeah = vector.y = yz;
+			vector.y -= 0.040f;
 			((Component) other).transform.position = vector;
 		}
 	}

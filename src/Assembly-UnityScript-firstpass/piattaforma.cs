@@ -30,13 +30,12 @@ public class piattaforma : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool reset = true;
 		var passo = velocitaMovimento * Time.deltaTime;
 		if (cadendo)
 		{
 			return;
 		}
-		if (V3Equal(ao.transform.position, targetz.transform.position) == reset && cadiAllaFine)
+		if (V3Equal(ao.transform.position, targetz.transform.position) && cadiAllaFine)
 		{
 			((Component) this).GetComponent<Rigidbody>().useGravity = true;
 			Debug.Log("Cade Blocco Movimento");
@@ -62,7 +61,7 @@ public class piattaforma : MonoBehaviour
 	public virtual bool V3Equal(Vector3 a, Vector3 b)
 	{
 		var dis = (int) Vector3.Distance(a, b);
-		return (dis != 0 ? 0 : 1) != 0;
+		return dis == 0;
 	}
 
 	public virtual void Main()

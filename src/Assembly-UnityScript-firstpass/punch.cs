@@ -24,10 +24,9 @@ public class punch : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool reset = true;
 		Vector3 contattoVelocity = other.GetComponent<Rigidbody>().velocity;
 		zeta = 20;
-		if (versoDestra == reset)
+		if (versoDestra)
 		{
 			zeta = -20;
 		}

@@ -18,7 +18,6 @@ public class ventilatorePress : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (Input.GetMouseButton(0))
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -70,7 +69,7 @@ public class ventilatorePress : MonoBehaviour
 		{
 			Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hitInfo2 = default(RaycastHit);
-			if (Physics.Raycast(ray2, out hitInfo2) && hitInfo2.collider.tag == "VentolaPress" && attivo == flag)
+			if (Physics.Raycast(ray2, out hitInfo2) && hitInfo2.collider.tag == "VentolaPress" && attivo)
 			{
 				BasicAnimator basicAnimator3 = (BasicAnimator)hitInfo2.collider.gameObject.GetComponent("PicaVoxel.BasicAnimator");
 
