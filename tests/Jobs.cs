@@ -1,4 +1,4 @@
-// One short test a job of ../shared/jobs.md, played through the host's scenes and commands.
+// One short test for each thing the game offers a player, played through the host's scenes and commands.
 using System;
 using System.IO;
 using System.Linq;
